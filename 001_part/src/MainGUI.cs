@@ -187,6 +187,8 @@ public class MainGUI : MonoBehaviour
 				}
 			}else
 				newVersion = version;
+
+			CheckThemeVersion();
 		}
 	}
 	
@@ -326,7 +328,7 @@ public class MainGUI : MonoBehaviour
 	{
 		this.award = award;
 		this.bNewRecord = bNewRecord;
-		guiMode = GUIMode.POPUP_SUCCESS;
+		SetMode(GUIMode.POPUP_SUCCESS);
 		
 		game.Stop();
 	}
@@ -338,7 +340,7 @@ public class MainGUI : MonoBehaviour
 
 	public void Fail()
 	{
-		guiMode = GUIMode.POPUP_FAIL;
+		SetMode(GUIMode.POPUP_FAIL);
 		game.Stop();
 		game.ShowFullAd();
 	}
