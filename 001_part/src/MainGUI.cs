@@ -399,7 +399,8 @@ public class MainGUI : MonoBehaviour
 		
 		debugText += "\n Start";
 
-		cdm = new ConfigDataManager();
+		if(cdm == null)
+			cdm = new ConfigDataManager();
 
 		if(menu != null && downloadConfigData == false)
 		{
