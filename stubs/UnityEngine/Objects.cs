@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -21,6 +22,14 @@ namespace UnityEngine
 		public static T[] FindObjectsOfType<T>() where T : Component
 		{
 			return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
+		}
+
+		// At once; a component leaves its object.
+		public static void Destroy(Object o)
+		{
+			o.destroyed = true;
+			if (o is Component)
+				((Component)o).gameObject.components.Remove((Component)o);
 		}
 
 		public override string ToString() { return name; }
@@ -59,6 +68,9 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
 			components.Add(c);
+			// Public arrays start empty, as the engine's serializer leaves them.
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public).Where(f => f.FieldType.IsArray && f.GetValue(c) == null))
+				f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
 			if (c is MonoBehaviour)
 				Engine.Call((MonoBehaviour)c, "Awake");
 			return c;

@@ -19,9 +19,10 @@ namespace UnityEngine
 		public bool playOnAwake = true;
 		public float volume = 1;
 		public AudioRolloffMode rolloffMode;
+		public float time;
 		public bool isPlaying { get; private set; }
 
-		public void Play() { isPlaying = true; }
+		public void Play() { isPlaying = true; time = 0; }
 		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip clip) { }
 	}

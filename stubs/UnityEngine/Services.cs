@@ -237,7 +237,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static string loadedLevelName { get; internal set; }
+		public static string loadedLevelName { get; internal set; } = "";
 		public static string persistentDataPath { get { return Engine.dataPath; } }
 
 		public static void LoadLevel(string name)
