@@ -97,8 +97,9 @@ public class MenuTests
 	public void OptionsAreToggledAndKeptAfterARestart()
 	{
 		Game.Start();
+		AudioSource effect = Game.Make("Effect", typeof(AudioSource), typeof(Sound)).audio;
 		Game.Do("tap 961 686", "tap 790 280", "tap 790 400", "tap 790 520", "tap 140 735");
-		Assert.True(Game.Drawn("mainBg"));
+		Assert.True(Game.Drawn("mainBg") && effect.mute);
 		Assert.False(GameObject.Find("GameController").GetComponentsInChildren<AudioSource>().Last().isPlaying);
 		string[] saved = File.ReadAllLines(Path.Combine(Engine.dataPath, "PlayerPrefs.txt"));
 		Assert.Equal(new[] { "Option.BGM=2", "Option.Sound=2", "Option.Handler=2" }, saved);

@@ -105,9 +105,10 @@ public class StageTests
 
 		Game.Do("tap 1193 71", "tap 878 71");
 		Assert.True(Game.Drawn("OptionBG"));
-		Game.Do("tap 140 735");
+		Game.Do("tap 790 520", "tap 140 735", "tap 1193 71");
+		Assert.True(Game.Drawn("PlayAcc (x:223.00,"));
 		Assert.Equal(MainGUI.GUIMode.PLAY, Game.Get<MainGUI>("GameController").GetMode());
-		Game.Do("tap 983 71");
+		Game.Do("tap 1193 71", "tap 983 71");
 		Assert.True(Game.Drawn("Count2"));
 
 		Game.Do("wait 155", "tap 1193 71", "tap 1088 71", "wait 1");
