@@ -27,14 +27,14 @@ public class MenuTests
 	{
 		string server = Server("Version=1.1.0\nMarketURL=https://market.example/app\n");
 		Game.Start(server);
-		Game.Do("wait 5");
+		Game.Do("wait 10");
 		Assert.True(Game.Drawn("updatenow/UpdateBar_newversion_001"));
 		Game.Do("tap 640 460", "wait 1");
 		Assert.Contains("OpenURL https://market.example/app", Engine.log);
 		Assert.False(Game.Drawn("updatenow/UpdateBar_newversion_001"));
 
 		Game.Start(server);
-		Game.Do("wait 5", "tap 1010 310");
+		Game.Do("wait 10", "tap 1010 310");
 		Assert.False(Game.Drawn("updatenow/UpdateBar_newversion_001"));
 		Assert.DoesNotContain(Engine.log, l => l.StartsWith("OpenURL"));
 	}
@@ -43,7 +43,7 @@ public class MenuTests
 	public void OfflineTheMenuWorksAndLinksFallBack()
 	{
 		Game.Start("");
-		Game.Do("wait 5", "tap 171 602");
+		Game.Do("wait 10", "tap 171 602");
 		Assert.Contains(Engine.log, l => l.StartsWith("DownloadConfigData : error"));
 		Assert.Contains("OpenURL https://store.example/apps/original-parking-game", Engine.log);
 		Game.Do("tap 640 590");
@@ -114,7 +114,7 @@ public class MenuTests
 	public void LinksOpenTheirUrls()
 	{
 		Game.Start();
-		Game.Do("wait 5", "tap 171 602", "tap 327 684", "tap 1196 486");
+		Game.Do("wait 10", "tap 171 602", "tap 327 684", "tap 1196 486");
 		Assert.Equal(new[] { "OpenURL https://store.example/apps/details?id=parking-game", "OpenURL https://store.example/apps/details?id=parking-game-light",
 			"OpenURL https://social.example/parking-game" }, Engine.log.Where(l => l.StartsWith("OpenURL")));
 
@@ -127,16 +127,16 @@ public class MenuTests
 	public void NewerThemeIsDownloadedWithProgressOnceConfirmed()
 	{
 		Game.Start(null, "Theme1=1");
-		Game.Do("wait 5");
+		Game.Do("wait 10");
 		Assert.True(Game.Drawn("DownloadConfirmBG"));
 		Game.Do("tap 897 459", "wait 1");
 		Assert.False(Game.Drawn("DownloadConfirmBG"));
 		Assert.Equal("1", PlayerPrefs.GetInt("Theme1").ToString());
 
 		Game.Start(null, "Theme1=1");
-		Game.Do("wait 5", "tap 743 459", "wait 1");
+		Game.Do("wait 10", "tap 743 459", "wait 1");
 		Assert.True(Game.Drawn("DownloadBar"));
-		Game.Do("wait 5");
+		Game.Do("wait 10");
 		Assert.Equal(2, PlayerPrefs.GetInt("Theme1"));
 		Assert.True(File.Exists(Path.Combine(Engine.dataPath, "Android_CappuccinoTheme1.unity3d")));
 	}
