@@ -17,14 +17,6 @@ public class NGProbe : MonoBehaviour
 
 public class NGTests
 {
-	static void Tap(float x, float y)
-	{
-		Input.SetTouch(0, x, y, TouchPhase.Began);
-		Engine.Frame();
-		Input.SetTouch(0, x, y, TouchPhase.Ended);
-		Engine.Frame();
-	}
-
 	[Fact]
 	public void LayoutAppliesEachLayoutsMargins()
 	{
@@ -78,11 +70,10 @@ public class NGTests
 		// Laid out at (1160, 700) to (1260, 760).
 		NGProbe.gui = () => hits += NGG.ButtonRatio(NGGUI.LAYOUT.LayoutRB, new Rect(10, 20, 50, 30), null) ? 1 : 0;
 		Game.Make("probe", typeof(NGProbe));
-		Tap(1161, 701);
+		Game.Do("tap 1161 701");
 		Assert.Equal(1, hits);
 		Assert.Empty(Engine.drawn);
-		Tap(1159, 701);
-		Tap(1161, 699);
+		Game.Do("tap 1159 701", "tap 1161 699");
 		Assert.Equal(1, hits);
 	}
 

@@ -44,8 +44,10 @@ public class NGG : NGGUI
 	// A null texture is an invisible hit area.
 	public static bool Button(LAYOUT layout, Rect rect, Texture texture, float ratio = 1)
 	{
-		DrawTexture(layout, rect, texture, ratio);
-		return GUI.Button(Layout(layout, RectByScale(rect.x, rect.y, rect.width, rect.height, ratio)), GUIContent.none, GUIStyle.none);
+		Rect rt = Layout(layout, RectByScale(rect.x, rect.y, rect.width, rect.height, ratio));
+		if (texture)
+			GUI.DrawTexture(rt, texture);
+		return GUI.Button(rt, GUIContent.none, GUIStyle.none);
 	}
 
 	public static bool ButtonRatio(LAYOUT layout, Rect rect, Texture texture)
