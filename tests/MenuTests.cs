@@ -5,10 +5,12 @@ using Xunit;
 
 public class MenuTests
 {
-	static string Server(string config)
+	static string Server(string config, params string[] bundles)
 	{
 		string dir = Directory.CreateTempSubdirectory().FullName;
 		File.WriteAllText(Path.Combine(dir, "Android_Config.txt"), config);
+		foreach (string bundle in bundles)
+			File.Copy(Path.Combine(Game.GameServer, bundle), Path.Combine(dir, bundle));
 		return dir;
 	}
 
@@ -139,6 +141,10 @@ public class MenuTests
 		Game.Do("wait 10");
 		Assert.Equal(2, PlayerPrefs.GetInt("Theme1"));
 		Assert.True(File.Exists(Path.Combine(Engine.dataPath, "Android_CappuccinoTheme1.unity3d")));
+
+		Game.Start(Server("Theme1=2\nTheme2=3\n", "Android_CappuccinoTheme1.unity3d", "Android_CappuccinoTheme2.unity3d"), "Theme1=1", "Theme2=1");
+		Game.Do("wait 10", "tap 743 459", "wait 20");
+		Assert.Equal(new[] { 2, 3 }, new[] { PlayerPrefs.GetInt("Theme1"), PlayerPrefs.GetInt("Theme2") });
 	}
 
 	[Fact]
@@ -152,6 +158,15 @@ public class MenuTests
 		Assert.Equal("404 Not Found", error);
 		Assert.False(abm.ExistFile("Android_CappuccinoTheme2.unity3d"));
 		Assert.Equal(0, abm.GetDownloadRatio());
+
+		// A failed theme download keeps the old version and the menu answers; the theme asks again.
+		Game.Start(Server("Theme1=2\n"), "Theme1=1");
+		Game.Do("wait 10", "tap 743 459", "wait 5", "tap 640 590", "tap 278 284");
+		Assert.Equal(1, PlayerPrefs.GetInt("Theme1"));
+		Assert.True(Game.Drawn("DownloadConfirmBG"));
+		Game.Get<GUIMenu>("GameController").StartThemeDownload("Android_CappuccinoTheme2");
+		Game.Do("wait 5", "tap 140 735");
+		Assert.True(Game.Drawn("mainBg"));
 	}
 
 	[Fact]

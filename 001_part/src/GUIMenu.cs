@@ -440,6 +440,14 @@ public class GUIMenu : MonoBehaviour
       print("DownloadedTheme : " + error);
       print("showThemeAfterDownload : " + showThemeAfterDownload);
 
+      if(!string.IsNullOrEmpty(error))
+      {
+         isDownloading = false;
+         gui.EndedDownload();
+         return;
+      }
+
+      string bestKey = "Theme" + downloadTheme;
       wantDownloadThemeList.Remove(downloadTheme);
 
       if(0 < wantDownloadThemeList.Count)
@@ -457,7 +465,6 @@ public class GUIMenu : MonoBehaviour
          }
       }
 
-      string bestKey = "Theme" + downloadTheme;
       string theme = gui.GetConfigData(bestKey);
       if(theme != null)
       {
@@ -575,6 +582,8 @@ public class GUIMenu : MonoBehaviour
       if(!string.IsNullOrEmpty(error))
       {
          Debug.Log("Downloaded down = " + error);
+         isDownloading = false;
+         gui.EndedDownload();
          return;
       }
       PlayerPrefs.SetInt("Theme" + selectedTheme, 1);

@@ -206,6 +206,7 @@ public class MainGUI : MonoBehaviour
 		if (www.error == null)
 		{
 			string[] split = www.text.Split(new string[] { VERSION_STRING }, StringSplitOptions.None);
+			if(split.Length < 2) yield break;
 			
 			string temp = split[1].ToString().Substring(0);
 			split = temp.Split("<"[0]);
@@ -227,7 +228,7 @@ public class MainGUI : MonoBehaviour
 	{
 		if(maxIndex <= indexDownloadTexture) yield return null;
 		
-		WWW www = new WWW(URL_RESOURCE + downloadFilename[index]);
+		WWW www = new WWW(URL_RESOURCE + "/" + downloadFilename[index]);
 		yield return www;
 		
 		print("Download : " + downloadFilename[index]);

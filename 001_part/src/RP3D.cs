@@ -76,7 +76,7 @@ public class RankData
 	/// <summary>
 	/// Debug text of all four fields.
 	/// </summary>
-	public string ToString()
+	public override string ToString()
 	{
 		return "rank : " + rank + ", id : " + id + ", medals : " + medals + ", TotalLapTime : " + totalLapTime;
 	}
