@@ -96,7 +96,6 @@ public class DFGUI
 	{
 		DFGUI.resolution = resolution;
 		
-		Vector3 pos = Vector3.zero;
 		if(type == FixedType.Horizontal)
 		{
 			ratio 	= Screen.width / resolution.x;
@@ -115,7 +114,7 @@ public class DFGUI
 			ratioScreen.y = Screen.height / resolution.y;
 		}
 
-		posGUI = pos;
+		posGUI = Vector3.zero;
 		mat = Matrix4x4.TRS(Vector3.zero, Quaternion.AngleAxis(0, new Vector3(1, 0, 0)), scale);
 	}
 }

@@ -177,7 +177,7 @@ public class GUIMenu : MonoBehaviour
 
       int dy = stBtHeight + y_space + 40;
 
-      GameController gameController = GameObject.Find("GameController").GetComponent<GameController>() as GameController;
+      GameController gameController = GameObject.Find("GameController").GetComponent<GameController>();
       for(int i = 0; i < 10; i++)
       {
          int n = 5;
@@ -574,7 +574,7 @@ public class GUIMenu : MonoBehaviour
    {
       print("Loaded load = " + load);
 
-      SendMessage("LoadStage", (int)selectedStage);
+      SendMessage("LoadStage", selectedStage);
    }
 
    public void Downloaded(string error)
@@ -615,7 +615,7 @@ public class GUIMenu : MonoBehaviour
 
    private void SelectedTheme(int theme)
    {
-      GameController gc = GameObject.Find("GameController").GetComponent<GameController>() as GameController;
+      GameController gc = GameObject.Find("GameController").GetComponent<GameController>();
       int[] times = new int[gc.GetMaxStage(theme)];
       int[] awards = new int[gc.GetMaxStage(theme)];
       for(int i = 0; i < gc.GetMaxStage(theme); i++)

@@ -177,7 +177,6 @@ public class MainGUI : MonoBehaviour
 			print("DownloadConfigData : version = " + version);
 			
 			newVersion = cdm.GetData("Version");
-			string urlVersion = cdm.GetData("MarketURL");
 			
 			if(0<newVersion.Length)
 			{
@@ -208,8 +207,7 @@ public class MainGUI : MonoBehaviour
 			string[] split = www.text.Split(new string[] { VERSION_STRING }, StringSplitOptions.None);
 			if(split.Length < 2) yield break;
 			
-			string temp = split[1].ToString().Substring(0);
-			split = temp.Split("<"[0]);
+			split = split[1].Split('<');
 			newVersion = split[0];
 			
 			if(version.CompareTo(newVersion) != 0)

@@ -68,7 +68,7 @@ public class ObjectAnimation : ObjectBase
 		if (clip < animationName.Length)
 			ani = animationName[clip];
 		
-		animation.Play(ani); ;
+		animation.Play(ani);
 
 		isPlaying = true;
 	}

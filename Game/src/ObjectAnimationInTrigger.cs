@@ -77,7 +77,7 @@ public class ObjectAnimationInTrigger : ObjectBase
 		if (clip < animationName.Length)
 			ani = animationName[clip];
 		
-		animation.Play(ani); ;
+		animation.Play(ani);
 
 		isPlaying = true;
 	}

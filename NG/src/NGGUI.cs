@@ -27,8 +27,7 @@ public class NGGUI{
 	// Return new layout
 	public static NGRect Layout( NGGUI.LAYOUT layoutType, NGRect rect, NGSize size)
 	{
-		NGRect newRect = new NGRect();
-		newRect = rect;
+		NGRect newRect = rect;
 		if (layoutType == LAYOUT.LayoutLT) {} 
 		else if (layoutType == LAYOUT.LayoutRT) 
 		{
