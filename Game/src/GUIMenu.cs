@@ -225,7 +225,7 @@ public class GUIMenu : MonoBehaviour
          }
          else
          {
-            if(stage == 31)
+            if(stage == RP3D.commingSoonStage)
             {
                NGG.DrawTexture(NGGUI.LAYOUT.LayoutCT, new Rect(posX - 15, posY + 3, 138, 66), txStageCommingSoonDate, ratioH, false);
             }
@@ -338,7 +338,7 @@ public class GUIMenu : MonoBehaviour
       int dx = -(stBtWidth + x_space) * rowSize / 2 + (stBtWidth + x_space) / 2;
       int dy = 178;
 
-      for(int i = 0; i < 8; i++)
+      for(int i = 0; i < themeCPP; i++)
       {
          if(columnSize * rowSize < i)
          {
@@ -389,7 +389,7 @@ public class GUIMenu : MonoBehaviour
          else
          {
             NGG.DrawTexture(NGGUI.LAYOUT.LayoutCT, new Rect(posX, posY, stBtWidth, stBtHeight), txTheme[0], ratioH, false);
-            if(theme == 3)
+            if(theme == RP3D.commingSoonTheme)
             {
                NGG.DrawTexture(NGGUI.LAYOUT.LayoutCT, new Rect(posX - 26, posY, 161, 74), txThemeUpdateDate, ratioH, false);
             }
@@ -672,8 +672,8 @@ public class GUIMenu : MonoBehaviour
       gui = GetComponent(typeof(MainGUI)) as MainGUI;
       abm = GetComponent(typeof(AssetBundleManager)) as AssetBundleManager;
 
-      themeSize = 3;
-      themeTitleSize = 3;
+      themeSize = RP3D.themeSize;
+      themeTitleSize = RP3D.themeTitleSize;
       purchaseThemes = new bool[themeSize];
       purchaseThemes[0] = true;
 
