@@ -447,7 +447,7 @@ public class GUIMenu : MonoBehaviour
          return;
       }
 
-      string bestKey = "Theme" + downloadTheme;
+      string versionKey = "Theme" + downloadTheme;
       wantDownloadThemeList.Remove(downloadTheme);
 
       if(0 < wantDownloadThemeList.Count)
@@ -465,11 +465,11 @@ public class GUIMenu : MonoBehaviour
          }
       }
 
-      string theme = gui.GetConfigData(bestKey);
-      if(theme != null)
+      string serverData = gui.GetConfigData(versionKey);
+      if(serverData != null)
       {
-         int cppTheme = int.Parse(theme);
-         PlayerPrefs.SetInt(bestKey, cppTheme);
+         int serverVersion = int.Parse(serverData);
+         PlayerPrefs.SetInt(versionKey, serverVersion);
       }
    }
 
